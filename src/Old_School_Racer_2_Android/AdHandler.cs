@@ -184,7 +184,7 @@ namespace Old_School_Racer_2_Android
             // View scaling is around the centre, so half the lost size is subtracted to pin the
             // scaled banner to posx and posy.
             xoff = ((ad.Width - (ad.Width * AdScaleX)) * 0.5f);
-            yoff = ((ad.Height - (ad.Height * AdScaleX)) * 0.5f);
+            yoff = ((ad.Height - (ad.Height * AdScaleY)) * 0.5f);
 
             ad.ScaleX = AdScaleX;
             ad.ScaleY = AdScaleY;
@@ -215,7 +215,7 @@ namespace Old_School_Racer_2_Android
             }
             else
             {
-                ad.SetY(_deviceHeight - (ad.Height * AdScaleX));
+                ad.SetY(_deviceHeight - (ad.Height * AdScaleY));
 
             }
         }
