@@ -361,17 +361,10 @@ namespace The_Gravity_Effect_2_The_Rise_Of_The
 
         /// <summary>
         /// Slides the leaderboard board in while Leaderboards is the target menu and out otherwise.
-        /// When the multiplayer menu is in the history, it defers to Multiplayer and returns early,
-        /// so the animator is left unchanged.
+        /// When the multiplayer menu is in the history, the board text defers to Multiplayer.
         /// </summary>
         private static void UpdateLeaderboards(float dt)
         {
-            if (PreviousMenus.Contains(MenuIdentifyer.Multiplayer))
-            {
-                Multiplayer.UpdateLeaderboard();
-                return ;
-            }
-
             if (TheNewMenu != MenuIdentifyer.Leaderboards)
             {
                 if (whiteboardanimator <= 0)
@@ -396,6 +389,12 @@ namespace The_Gravity_Effect_2_The_Rise_Of_The
                     // Can overshoot 1 by one step. The next update clamps it back to 1.
                     whiteboardanimator += dt * 6f;
                 }
+            }
+
+            if (PreviousMenus.Contains(MenuIdentifyer.Multiplayer))
+            {
+                Multiplayer.UpdateLeaderboard();
+                return ;
             }
 
             // The board key packs world, stage and level into one number, e.g. world 1, stage 2,
@@ -427,9 +426,9 @@ namespace The_Gravity_Effect_2_The_Rise_Of_The
             else
             {
                 sb.Draw(Leaderboards, new Vector2(350, yy), Color.White);
-                // CurrentLevel is shown one-based, e.g. 0 is shown as "Level 1".
-                Vector2 origin = Gloable.parent.FontPack.GameFontLarge.MeasureString("Level " + (1 + CurrentLevel).ToString()) * 0.5f;
-                sb.DrawString(Gloable.parent.FontPack.GameFontLarge, "Level " + (1 + CurrentLevel).ToString(), new Vector2(780, 85 + yy), Color.Black, 0.06f, origin, 1f, SpriteEffects.None, 0);
+                // Current_Level is shown one-based, e.g. 0 is shown as "Level 1".
+                Vector2 origin = Gloable.parent.FontPack.GameFontLarge.MeasureString("Level " + (1 + Current_Level).ToString()) * 0.5f;
+                sb.DrawString(Gloable.parent.FontPack.GameFontLarge, "Level " + (1 + Current_Level).ToString(), new Vector2(780, 85 + yy), Color.Black, 0.06f, origin, 1f, SpriteEffects.None, 0);
             }
             
 

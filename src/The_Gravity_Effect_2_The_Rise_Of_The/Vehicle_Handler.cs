@@ -163,7 +163,7 @@ namespace The_Gravity_Effect_2_The_Rise_Of_The
                         P_Rear = "imgs\\Vehicles\\Bikes\\bike1\\bike_01_rear";
                         Audio_Engine_Path = "Audio\\Effects\\Engine\\buggy 2";
 
-                        P_OutLine = "imgs\\Vehicles\\Buggy\\buggy2\\buggy02outline";
+                        P_OutLine = "imgs\\Vehicles\\Buggy\\Buggy2\\buggy02outline";
                         break;
                     }
                 case 6:
@@ -195,7 +195,7 @@ namespace The_Gravity_Effect_2_The_Rise_Of_The
                         P_Tire = "imgs\\Vehicles\\Buggy\\Buggy1\\tire";
                         P_Rear = "imgs\\Vehicles\\Bikes\\bike1\\bike_01_rear";
 
-                        P_OutLine = "imgs\\Vehicles\\Buggy\\buggy3\\buggy_03outline";
+                        P_OutLine = "imgs\\Vehicles\\Buggy\\Buggy3\\buggy_03outline";
 
                         Audio_Engine_Path = "Audio\\Effects\\Engine\\buggy 3";
                         break;
