@@ -1,10 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using FarseerGames.FarseerPhysics;
+using FarseerGames.FarseerPhysics.Collisions;
 
 namespace The_Gravity_Effect_2_The_Rise_Of_The
 {
@@ -44,6 +46,7 @@ namespace The_Gravity_Effect_2_The_Rise_Of_The
 
         GraphicsDeviceManager graphics;
         SpriteBatch spriteBatch;
+        BasicEffect waveEffect;
         readonly string[] startArgs;
         bool wasBack;
         bool wasPressed;
@@ -59,6 +62,9 @@ namespace The_Gravity_Effect_2_The_Rise_Of_The
         public GameMouse gameMouse = new GameMouse();
         public Camera camera = new Camera();
         public float LevelEditorZoom = 1;
+        public bool Playing;
+        public bool Editing;
+        public List<Slider> Sliders = new List<Slider>();
 
         public Game1(string[] args)
         {
@@ -93,6 +99,10 @@ namespace The_Gravity_Effect_2_The_Rise_Of_The
             Player1.Stats = new PlayerStats(VehicleHandler.Vehicles.Count, UpgradeHandler.Upgrades.Count);
             VehicleHandler.Vehicles[0].InstalledUpgrades[0] = UpgradeHandler.Upgrades[0].Tiers[0];
 
+            // The wave strips are placed around the camera's centre in units of scale, y up.
+            waveEffect = new BasicEffect(GraphicsDevice) { VertexColorEnabled = true };
+            waveEffect.Projection = Matrix.CreateOrthographic(1280 / (scale * LevelEditorZoom), 720 / (scale * LevelEditorZoom), 0, 1);
+
             Start(startArgs);
         }
 
@@ -101,8 +111,73 @@ namespace The_Gravity_Effect_2_The_Rise_Of_The
         {
             Menu.TheNewMenu = MenuIdentifyer.VehicleSelect;
             Menu.PreviousMenus.Clear();
-            foreach (string name in args)
-                Menu.Open(Enum.Parse<MenuIdentifyer>(name));
+            MenuIdentifyer menu;
+            if (args.Length == 2 && args[0] == "edit")
+            {
+                LoadLevel(args[1]);
+                Editing = true;
+                Sliders.Add(new Slider("sld:width", new Rectangle(200, 50, 400, 16), 40, 1200) { Changed = WaterClass.onSliderChange });
+                Sliders.Add(new Slider("sld:height", new Rectangle(700, 50, 400, 16), 20, 600) { Changed = WaterClass.onSliderChange });
+            }
+            else if (args.Length == 1 && !Enum.TryParse(args[0], out menu))
+            {
+                LoadLevel(args[0]);
+                Playing = true;
+            }
+            else
+            {
+                foreach (string name in args)
+                    Menu.Open(Enum.Parse<MenuIdentifyer>(name));
+            }
+        }
+
+        /// <summary>
+        /// Reads a level file, one thing a line in world units, y down: "water X Y W H" and
+        /// "box X Y W H" from their top left, "player X Y" at the frame's centre.
+        /// </summary>
+        void LoadLevel(string path)
+        {
+            List<GameObjectsClass> objects = new List<GameObjectsClass>();
+            foreach (string line in File.ReadAllLines(File.Exists(path) ? path : Path.Combine(AppContext.BaseDirectory, path)))
+            {
+                string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+                if (words.Length == 0)
+                    continue;
+                int[] n = words.Skip(1).Select(int.Parse).ToArray();
+                if (words[0] == "water")
+                    Water.Add(new WaterClass(new Rectangle(n[0], n[1], n[2], n[3])));
+                else if (words[0] == "box")
+                    objects.Add(new GameObjectsClass(physicsSimulator, new Vector2(n[0] + n[2] / 2f, n[1] + n[3] / 2f), n[2], n[3]));
+                else if (words[0] == "player")
+                    Player1.Body = new PlayerBody(physicsSimulator, new Vector2(n[0], n[1]));
+            }
+            GameObjects = objects.ToArray();
+            foreach (WaterClass water in Water)
+                water.CalculateWaterProperties();
+            WaterClass.CatchDynamicBodys();
+        }
+
+        /// <summary>
+        /// The editor's mouse: a drag on a slider sets it; a click elsewhere selects the zone under
+        /// the mouse.
+        /// </summary>
+        public void EditorMouse(Point position, bool down, bool click)
+        {
+            gameMouse.RealGamePos = position.ToVector2() / LevelEditorZoom + camera.pos;
+            bool onSlider = false;
+            foreach (Slider slider in Sliders)
+                onSlider |= slider.Update(position, down, click);
+            if (!click || onSlider)
+                return;
+            foreach (WaterClass water in Water)
+            {
+                water.Selected = water.Area.Contains(gameMouse.RealGamePos);
+                if (water.Selected)
+                {
+                    Sliders[0].Value = water.Area.Width;
+                    Sliders[1].Value = water.Area.Height;
+                }
+            }
         }
 
         /// <summary>Leaves upgrade mode, else goes back one menu, else exits.</summary>
@@ -120,14 +195,30 @@ namespace The_Gravity_Effect_2_The_Rise_Of_The
                 Back();
             wasBack = back;
 
-            // A mouse click is a touch on the desktop.
             MouseState mouse = Mouse.GetState();
             bool pressed = mouse.LeftButton == ButtonState.Pressed;
-            if (pressed && !wasPressed)
-                Menu.Tap(mouse.Position.ToVector2());
+            bool click = pressed && !wasPressed;
             wasPressed = pressed;
 
-            Menu.Update(dt);
+            if (Playing)
+            {
+                physicsSimulator.Update(dt);
+                foreach (WaterClass water in Water)
+                    water.Update(dt);
+            }
+            else if (Editing)
+            {
+                EditorMouse(mouse.Position, pressed, click);
+                foreach (WaterClass water in Water)
+                    water.EditorUpdate(dt);
+            }
+            else
+            {
+                // A mouse click is a touch on the desktop.
+                if (click)
+                    Menu.Tap(mouse.Position.ToVector2());
+                Menu.Update(dt);
+            }
             base.Update(gameTime);
         }
 
@@ -135,9 +226,57 @@ namespace The_Gravity_Effect_2_The_Rise_Of_The
         {
             GraphicsDevice.Clear(Color.DimGray);
             spriteBatch.Begin();
-            Menu.Draw(ref spriteBatch);
+            if (Playing)
+            {
+                foreach (WaterClass water in Water)
+                    water.GDraw(ref spriteBatch);
+                foreach (GameObjectsClass box in GameObjects)
+                    DrawGeom(box.Col, Color.SaddleBrown);
+                DrawGeom(Player1.Body.Frame_Collision_Detector, Color.DarkRed);
+                DrawGeom(Player1.Body.Wheel1_Collision_Detector, Color.Black);
+                DrawGeom(Player1.Body.Wheel2_Collision_Detector, Color.Black);
+            }
+            else if (Editing)
+            {
+                foreach (WaterClass water in Water)
+                    water.Draw(ref spriteBatch);
+                foreach (Slider slider in Sliders)
+                    slider.Draw(spriteBatch, dottexture, FontPack.GameFont);
+            }
+            else
+            {
+                Menu.Draw(ref spriteBatch);
+            }
             spriteBatch.End();
+
+            if (Playing || Editing)
+            {
+                GraphicsDevice.BlendState = BlendState.AlphaBlend;
+                GraphicsDevice.DepthStencilState = DepthStencilState.None;
+                GraphicsDevice.RasterizerState = RasterizerState.CullNone;
+                waveEffect.CurrentTechnique.Passes[0].Apply();
+                foreach (WaterClass water in Water)
+                {
+                    if (Editing)
+                    {
+                        water.EditorRenderWaves();
+                    }
+                    else
+                    {
+                        water.PreRenderWaves();
+                        water.RenderWaves();
+                    }
+                }
+            }
             base.Draw(gameTime);
+        }
+
+        /// <summary>Draws dottexture over the geom's extent on screen.</summary>
+        void DrawGeom(Geom geom, Color colour)
+        {
+            Vector2 min = geom.WorldVertices.Aggregate(Vector2.Min) - camera.pos;
+            Vector2 max = geom.WorldVertices.Aggregate(Vector2.Max) - camera.pos;
+            spriteBatch.Draw(dottexture, new Rectangle((int)min.X, (int)min.Y, (int)(max.X - min.X), (int)(max.Y - min.Y)), colour);
         }
     }
 }

@@ -161,10 +161,10 @@ namespace The_Gravity_Effect_2_The_Rise_Of_The
             {
                 GameObjectsClass g = Gloable.parent.GameObjects[DynamicList[i]];
 
-                // A null entry returns from the whole method, so the remaining bodies and the
-                // player get no water forces this frame.
+                // A null entry is skipped; the remaining bodies and the player still get their
+                // water forces.
                 if (g == null)
-                    return;
+                    continue;
 
                 // if water
                 foreach (var v in g.Col.WorldVertices)
@@ -278,10 +278,9 @@ namespace The_Gravity_Effect_2_The_Rise_Of_The
 
             if (impact > 200)
                 impact = 200;
-            // Negative impacts are not capped. Index 0 is excluded by the > 0 test, so a splash
-            // over the leftmost spring has no direct kick.
+            // Negative impacts are not capped.
             int index = Convert.ToInt32((pos - Area.X )/ SpringSeperation);
-            if (index > 0 && index < Springs.Length)
+            if (index >= 0 && index < Springs.Length)
             {
                 Springs[index].Velocity = -impact;
      
