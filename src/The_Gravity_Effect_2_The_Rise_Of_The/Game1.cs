@@ -97,6 +97,7 @@ namespace The_Gravity_Effect_2_The_Rise_Of_The
             }
             UpgradeHandler.CreateUpgrades(Content);
             Player1.Stats = new PlayerStats(VehicleHandler.Vehicles.Count, UpgradeHandler.Upgrades.Count);
+            // The new player's speed tier is installed on the starting bike.
             VehicleHandler.Vehicles[0].InstalledUpgrades[0] = UpgradeHandler.Upgrades[0].Tiers[0];
 
             // The wave strips are placed around the camera's centre in units of scale, y up.
@@ -274,8 +275,9 @@ namespace The_Gravity_Effect_2_The_Rise_Of_The
         /// <summary>Draws dottexture over the geom's extent on screen.</summary>
         void DrawGeom(Geom geom, Color colour)
         {
-            Vector2 min = geom.WorldVertices.Aggregate(Vector2.Min) - camera.pos;
-            Vector2 max = geom.WorldVertices.Aggregate(Vector2.Max) - camera.pos;
+            List<Vector2> vertices = geom.WorldVertices;
+            Vector2 min = vertices.Aggregate(Vector2.Min) - camera.pos;
+            Vector2 max = vertices.Aggregate(Vector2.Max) - camera.pos;
             spriteBatch.Draw(dottexture, new Rectangle((int)min.X, (int)min.Y, (int)(max.X - min.X), (int)(max.Y - min.Y)), colour);
         }
     }
