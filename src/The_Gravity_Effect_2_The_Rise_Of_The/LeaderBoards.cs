@@ -35,9 +35,14 @@ namespace The_Gravity_Effect_2_The_Rise_Of_The
             }
         }
 
-        /// <summary>Ranks the board's rows, best first, into its lines: rank, name and score.</summary>
+        /// <summary>
+        /// Ranks the board's rows, best first, into its lines: rank, name and score. The menu asks
+        /// every frame, so a board is ranked once a Load.
+        /// </summary>
         public static void UpdateBoardText(int key)
         {
+            if (Text.ContainsKey(key))
+                return;
             List<Tuple<string, int>> rows;
             if (!Boards.TryGetValue(key, out rows))
                 rows = new List<Tuple<string, int>>();
