@@ -26,13 +26,14 @@ public class AdBannerTests
     }
 
     [Fact]
-    public void BannersShrinkOnASmallDeviceAndTheBottomOneKeepsToTheBottomEdge()
+    public void BannersShrinkOnASmallDeviceAndTheBottomOneKeepsToTheBottomRightCorner()
     {
         string[] lines = Start(480, 320);
 
-        // 480 of the banner's 728 pixels fit across; its 90 pixels fit in height.
+        // 480 of the banner's 728 pixels fit across; its 90 pixels fit in height. A view scales
+        // about its centre, so both shrunk banners sit 124 pixels left of where they show.
         Assert.Equal("top: x -124 y 0 scale 0.659 1 visible True", lines[0]);
-        Assert.Equal("bottom: x 0 y 230 scale 0.659 1 visible True", lines[1]);
+        Assert.Equal("bottom: x -124 y 230 scale 0.659 1 visible True", lines[1]);
     }
 
     [Fact]

@@ -33,6 +33,18 @@ public class WaterTests
     }
 
     [Fact]
+    public void AZoneNarrowerThanASpringGapStillHasTwoSpringsAndDraws()
+    {
+        string level = System.IO.Path.GetTempFileName();
+        System.IO.File.WriteAllText(level, "water 160 380 30 300\nplayer 640 200\n");
+        games.Run(new[] { level }, game =>
+        {
+            GameThread.Frames(game, 2);
+            Assert.Equal(2, game.Water[0].Springs.Length);
+        });
+    }
+
+    [Fact]
     public void TheEditorSelectsTheClickedZoneAndItsSlidersResizeOnlyThat()
     {
         games.Run(new[] { "edit", Level }, game =>

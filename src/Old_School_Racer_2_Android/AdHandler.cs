@@ -206,8 +206,8 @@ namespace Old_School_Racer_2_Android
             else
             {
                 // The right and bottom placements sit flush with the device edge, using the scaled
-                // size.
-                ad.SetX(_deviceWidth - (ad.Width * AdScaleX));
+                // size and the same centre offset.
+                ad.SetX(_deviceWidth - (ad.Width * AdScaleX) - xoff);
             }
             if (Top)
             {
@@ -215,7 +215,7 @@ namespace Old_School_Racer_2_Android
             }
             else
             {
-                ad.SetY(_deviceHeight - (ad.Height * AdScaleY));
+                ad.SetY(_deviceHeight - (ad.Height * AdScaleY) - yoff);
 
             }
         }

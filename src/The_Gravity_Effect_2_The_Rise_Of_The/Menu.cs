@@ -106,7 +106,7 @@ namespace The_Gravity_Effect_2_The_Rise_Of_The
                                 {
                                     ras2 = ras2.Insert(ras.Length - 6, ",");
                                 }
-                                Vector2 originn = Gloable.parent.FontPack.GameFont.MeasureString(ras) * 0.5f;
+                                Vector2 originn = Gloable.parent.FontPack.GameFont.MeasureString(ras2) * 0.5f;
                                 // The origin is shifted right by half the credit icon plus 5 px.
                                 // This leaves room on the left for the icon drawn on the next
                                 // line, which is placed from this same origin.

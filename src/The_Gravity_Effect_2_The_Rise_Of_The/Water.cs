@@ -403,9 +403,9 @@ namespace The_Gravity_Effect_2_The_Rise_Of_The
         {
 
             // Springs sit at about 40 units apart, with the spacing stretched to fill the width
-            // exactly. A width of 100 gives 2 gaps of 50 and 3 springs. A width under 40 gives 0
-            // gaps, and the separation becomes a division by zero.
-            numberofsprings = (int)((Area.Width / TargetSpringSeperation));
+            // exactly. A width of 100 gives 2 gaps of 50 and 3 springs. A width under 40 still
+            // gets one gap, so its 2 springs sit at the two edges.
+            numberofsprings = Math.Max(1, (int)((Area.Width / TargetSpringSeperation)));
             SpringSeperation = (float)Area.Width / numberofsprings;
             numberofsprings++;
 
