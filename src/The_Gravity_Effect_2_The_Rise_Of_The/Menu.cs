@@ -32,9 +32,9 @@ namespace The_Gravity_Effect_2_The_Rise_Of_The
                 // The price at the top is shown only for vehicles the player does not own.
                 if (!Gloable.parent.Player1.Stats.VehiclesOwned.Contains(current_Vehicle))
                 {
-                    string asd = "$ " + VehicleHandler.Vehicles[current_Vehicle].Cost.ToString();
-                    Vector2 drawPos = Gloable.parent.FontPack.GameFont.MeasureString(asd) * 0.5f;
-                    sb.DrawString(Gloable.parent.FontPack.GameFont, asd, new Vector2(640, 85), Color.Black, 0, drawPos, 0.7f, SpriteEffects.None, 0);
+                    string price = "$ " + VehicleHandler.Vehicles[current_Vehicle].Cost.ToString();
+                    Vector2 drawPos = Gloable.parent.FontPack.GameFont.MeasureString(price) * 0.5f;
+                    sb.DrawString(Gloable.parent.FontPack.GameFont, price, new Vector2(640, 85), Color.Black, 0, drawPos, 0.7f, SpriteEffects.None, 0);
                 }
                 for (int ib = 0; ib < (bikes.Count); ib++)
                 {
@@ -62,9 +62,9 @@ namespace The_Gravity_Effect_2_The_Rise_Of_The
                             sb.Draw(bikes[ib].Parts[i].sprite, new Vector2(menuBikeOffset + (menuBikeWidth * ib), 450) + bikes[ib].Parts[i].offset, Color.Black);
                         }
                     }
-                    bool e = false;
+                    bool tooSlow = false;
                     // In world 2 the first three vehicles are redrawn in black over whatever
-                    // colour they got above, and they get the "too slow" note. Setting e skips the
+                    // colour they got above, and they get the "too slow" note. Setting tooSlow skips the
                     // price, lock and Race buttons for them.
                     if (Current_World == 2 && ib < 3)
                     {
@@ -72,12 +72,12 @@ namespace The_Gravity_Effect_2_The_Rise_Of_The
                         {
                             sb.Draw(bikes[ib].Parts[i].sprite, new Vector2(menuBikeOffset + (menuBikeWidth * ib), 450) + bikes[ib].Parts[i].offset, Color.Black);
                         }
-                        string ras = "This vehicle is\n    too slow.\nPlease select\n    another";
-                        sb.DrawString(Gloable.parent.FontPack.GameFont, ras, new Vector2(menuBikeOffset + (menuBikeWidth * ib) + 122, 542), Color.Black, 0, Gloable.parent.FontPack.GameFont.MeasureString(ras) * 0.5f, 1, SpriteEffects.None, 0.8f);
-                        sb.DrawString(Gloable.parent.FontPack.GameFont, ras, new Vector2(menuBikeOffset + (menuBikeWidth * ib) + 120, 540), Color.White, 0, Gloable.parent.FontPack.GameFont.MeasureString(ras) * 0.5f, 1, SpriteEffects.None, 0.8f);
-                        e = true;
+                        string message = "This vehicle is\n    too slow.\nPlease select\n    another";
+                        sb.DrawString(Gloable.parent.FontPack.GameFont, message, new Vector2(menuBikeOffset + (menuBikeWidth * ib) + 122, 542), Color.Black, 0, Gloable.parent.FontPack.GameFont.MeasureString(message) * 0.5f, 1, SpriteEffects.None, 0.8f);
+                        sb.DrawString(Gloable.parent.FontPack.GameFont, message, new Vector2(menuBikeOffset + (menuBikeWidth * ib) + 120, 540), Color.White, 0, Gloable.parent.FontPack.GameFont.MeasureString(message) * 0.5f, 1, SpriteEffects.None, 0.8f);
+                        tooSlow = true;
                     }
-                    if (!e)
+                    if (!tooSlow)
                     {
                         if (!Gloable.parent.Player1.Stats.VehiclesOwned.Contains(ib))
                         {
@@ -91,58 +91,58 @@ namespace The_Gravity_Effect_2_The_Rise_Of_The
                             else
                             {
                                 Vector2 origin = new Vector2(Button.Width * 0.5f, Button.Height * 0.5f);
-                                sb.Draw(Button, new Vector2(menuBikeOffset + (348 * ib) + 117, 497), null, Color.Orange, 0, origin, 0.7f, SpriteEffects.None, 0);
-                                string ras = VehicleHandler.Vehicles[ib].Cost.ToString();
-                                string ras2 = ras;
+                                sb.Draw(Button, new Vector2(menuBikeOffset + (menuBikeWidth * ib) + 117, 497), null, Color.Orange, 0, origin, 0.7f, SpriteEffects.None, 0);
+                                string cost = VehicleHandler.Vehicles[ib].Cost.ToString();
+                                string costText = cost;
                                 // Thousands separators are inserted right to left. The second
                                 // insert counts from the original length, and the first comma lies
                                 // after that position, so the index stays valid. For example,
                                 // 1234567 becomes 1234,567 and then 1,234,567.
-                                if (ras.Length > 3)
+                                if (cost.Length > 3)
                                 {
-                                    ras2 = ras2.Insert(ras.Length - 3, ",");
+                                    costText = costText.Insert(cost.Length - 3, ",");
                                 }
-                                if (ras.Length > 6)
+                                if (cost.Length > 6)
                                 {
-                                    ras2 = ras2.Insert(ras.Length - 6, ",");
+                                    costText = costText.Insert(cost.Length - 6, ",");
                                 }
-                                Vector2 originn = Gloable.parent.FontPack.GameFont.MeasureString(ras2) * 0.5f;
+                                Vector2 costOrigin = Gloable.parent.FontPack.GameFont.MeasureString(costText) * 0.5f;
                                 // The origin is shifted right by half the credit icon plus 5 px.
                                 // This leaves room on the left for the icon drawn on the next
                                 // line, which is placed from this same origin.
-                                originn.X += CreditIcon.Width * 0.5f + 5;
-                                sb.DrawString(Gloable.parent.FontPack.GameFont, ras2, new Vector2(menuBikeOffset + (menuBikeWidth * ib) + 135, 500), Color.White, 0, originn, 0.85f, SpriteEffects.None, 0);
-                                sb.Draw(CreditIcon, new Vector2(menuBikeOffset + (menuBikeWidth * ib) + 140 - originn.X - 30, 480), Color.White);
+                                costOrigin.X += CreditIcon.Width * 0.5f + 5;
+                                sb.DrawString(Gloable.parent.FontPack.GameFont, costText, new Vector2(menuBikeOffset + (menuBikeWidth * ib) + 135, 500), Color.White, 0, costOrigin, 0.85f, SpriteEffects.None, 0);
+                                sb.Draw(CreditIcon, new Vector2(menuBikeOffset + (menuBikeWidth * ib) + 140 - costOrigin.X - 30, 480), Color.White);
                             }
 
                             if (!Multiplayer.Active && Gloable.parent.Player1.Stats.lvl >= VehicleHandler.Vehicles[ib].LvlRequired)
                             {
                                 Vector2 origin = new Vector2(Button.Width * 0.5f, Button.Height * 0.5f);
-                                sb.Draw(Button, new Vector2(menuBikeOffset + (348 * ib) + 117, 657), null, Color.White, 0, origin, 0.7f, SpriteEffects.None, 0);
-                                string ras = "Test Drive";
-                                origin = Gloable.parent.FontPack.GameFont.MeasureString(ras) * 0.5f;
-                                sb.DrawString(Gloable.parent.FontPack.GameFont, ras, new Vector2(menuBikeOffset + (348 * ib) + 117, 657), Color.Black, 0, origin, 0.7f, SpriteEffects.None, 0);
-                                sb.DrawString(Gloable.parent.FontPack.GameFont, ras, new Vector2(menuBikeOffset + (348 * ib) + 115, 655), Color.White, 0, origin, 0.7f, SpriteEffects.None, 0);
+                                sb.Draw(Button, new Vector2(menuBikeOffset + (menuBikeWidth * ib) + 117, 657), null, Color.White, 0, origin, 0.7f, SpriteEffects.None, 0);
+                                string label = "Test Drive";
+                                origin = Gloable.parent.FontPack.GameFont.MeasureString(label) * 0.5f;
+                                sb.DrawString(Gloable.parent.FontPack.GameFont, label, new Vector2(menuBikeOffset + (menuBikeWidth * ib) + 117, 657), Color.Black, 0, origin, 0.7f, SpriteEffects.None, 0);
+                                sb.DrawString(Gloable.parent.FontPack.GameFont, label, new Vector2(menuBikeOffset + (menuBikeWidth * ib) + 115, 655), Color.White, 0, origin, 0.7f, SpriteEffects.None, 0);
                             }
                         }
                         else if (current_Vehicle == ib)
                         {
-                            string st = "";
+                            string label;
                             // vehicleContinue set shows "Race"; otherwise the button reads
                             // "Continue". The leading spaces roughly centre the shorter word.
                             if (vehicleContinue)
                             {
-                                st = "   Race";
+                                label = "   Race";
                             }
                             else
                             {
-                                st = "Continue";
+                                label = "Continue";
                             }
-                            sb.Draw(Button, new Vector2(menuBikeOffset + (348 * ib), 610), Color.Green);
+                            sb.Draw(Button, new Vector2(menuBikeOffset + (menuBikeWidth * ib), 610), Color.Green);
                             // Squaring Flasher makes the Race/Continue label fade faster near low
                             // values than a linear alpha would.
-                            sb.DrawString(Gloable.parent.FontPack.GameFont, st, new Vector2(menuBikeOffset + (348 * ib) + 52, 622), Color.Black * (Flasher * Flasher));
-                            sb.DrawString(Gloable.parent.FontPack.GameFont, st, new Vector2(menuBikeOffset + (348 * ib) + 50, 620), Color.White * (Flasher * Flasher));
+                            sb.DrawString(Gloable.parent.FontPack.GameFont, label, new Vector2(menuBikeOffset + (menuBikeWidth * ib) + 52, 622), Color.Black * (Flasher * Flasher));
+                            sb.DrawString(Gloable.parent.FontPack.GameFont, label, new Vector2(menuBikeOffset + (menuBikeWidth * ib) + 50, 620), Color.White * (Flasher * Flasher));
                         }
                     }
                 }
