@@ -64,10 +64,10 @@ namespace The_Gravity_Effect_2_The_Rise_Of_The
 
         /// <summary>
         /// acc and controle are multiplied into force units here, while topspd and grip pass
-        /// through unchanged. id picks the art and sound and is separate from T, so the two must
+        /// through unchanged. id picks the art and sound and is separate from type, so the two must
         /// agree by hand.
         /// </summary>
-        public Vehicle(int cost, string name, string dsc, VehicleType T, int acc, float topspd, int grip, int controle, int lvlreq, int id)
+        public Vehicle(int cost, string name, string dsc, VehicleType type, int acc, float topspd, int grip, int controle, int lvlreq, int id)
         {
             LvlRequired = lvlreq;
             Cost = cost;
@@ -85,11 +85,11 @@ namespace The_Gravity_Effect_2_The_Rise_Of_The
                 InstalledUpgradesId[i] = -1;
             }
 
-            // b is true for every type except MotorBike, so quads and buggies get the other
-            // VehicleStats mode.
-            bool b = false;
-            if (T != VehicleType.MotorBike)
-                b = true;
+            // is4WheelDrive is true for every type except MotorBike, so quads and buggies get the
+            // other VehicleStats mode.
+            bool is4WheelDrive = false;
+            if (type != VehicleType.MotorBike)
+                is4WheelDrive = true;
 
 
             // An id outside 0 to 8 leaves every path null, and LoadContent would then be called
@@ -206,18 +206,18 @@ namespace The_Gravity_Effect_2_The_Rise_Of_The
 
             // Control is scaled by vehicle type. With controle 170, a MotorBike gets 51000. A quad
             // with 110 gets 55000, and a buggy with 100 gets 100000.
-            if (T == VehicleType.MotorBike)
+            if (type == VehicleType.MotorBike)
             {
-                Stats = new VehicleStats(T, b, acc * 1000, topspd,grip, controle * 300,audiospd);
+                Stats = new VehicleStats(type, is4WheelDrive, acc * 1000, topspd,grip, controle * 300,audiospd);
             }
-            else if (T == VehicleType.QuadBike)
+            else if (type == VehicleType.QuadBike)
             {
-                Stats = new VehicleStats(T, b, acc * 1000, topspd, grip, controle * 500,audiospd);
+                Stats = new VehicleStats(type, is4WheelDrive, acc * 1000, topspd, grip, controle * 500,audiospd);
             }
             else
             {
 
-                Stats = new VehicleStats(T, b, acc * 1000, topspd, grip, controle * 1000, audiospd);
+                Stats = new VehicleStats(type, is4WheelDrive, acc * 1000, topspd, grip, controle * 1000, audiospd);
             }
         
         }

@@ -85,10 +85,8 @@ namespace The_Gravity_Effect_2_The_Rise_Of_The
                 {
                     if (Gloable.parent.Water[i].Selected)
                     {
-                        {
-                            Gloable.parent.Water[i].Area.Width = Convert.ToInt32(o);
-                            Gloable.parent.Water[i].OnChangeWidth();
-                        }
+                        Gloable.parent.Water[i].Area.Width = Convert.ToInt32(o);
+                        Gloable.parent.Water[i].OnChangeWidth();
                     }
                 }
             }
@@ -99,10 +97,8 @@ namespace The_Gravity_Effect_2_The_Rise_Of_The
                 {
                     if (Gloable.parent.Water[i].Selected)
                     {
-                        {
-                            Gloable.parent.Water[i].Area.Height = Convert.ToInt32(o);
-                            Gloable.parent.Water[i].OnChangeWidth();
-                        }
+                        Gloable.parent.Water[i].Area.Height = Convert.ToInt32(o);
+                        Gloable.parent.Water[i].OnChangeWidth();
                     }
                 }
             }
@@ -177,11 +173,11 @@ namespace The_Gravity_Effect_2_The_Rise_Of_The
 
                         // Force grows with depth below the top edge. A vertex 50 units down gives
                         // a factor of 1.0.
-                        float Height = (v.Y - Area.Y )* 0.02f;
+                        float depth = (v.Y - Area.Y )* 0.02f;
 
                         // Force is split per vertex over Count+1, so a fully submerged shape
                         // receives just under the full force whatever its vertex count.
-                        g.body.ApplyForceAtWorldPoint(Direction * g.body.Mass * Height / (g.Col.WorldVertices.Count + 1), new Vector2(p.X, p.Y));
+                        g.body.ApplyForceAtWorldPoint(Direction * g.body.Mass * depth / (g.Col.WorldVertices.Count + 1), new Vector2(p.X, p.Y));
                         g.body.ApplyForceAtWorldPoint(g.body.LinearVelocity * -g.body.Mass * 0.1f / ((g.Col.WorldVertices.Count + 1)), new Vector2(p.X, p.Y));
 
 
@@ -196,7 +192,7 @@ namespace The_Gravity_Effect_2_The_Rise_Of_The
                         {
 
 
-                            Splash(p.X, g.body.LinearVelocity.Y * 1f);
+                            Splash(p.X, g.body.LinearVelocity.Y);
                         }
                     }
                 }
@@ -405,7 +401,7 @@ namespace The_Gravity_Effect_2_The_Rise_Of_The
             // Springs sit at about 40 units apart, with the spacing stretched to fill the width
             // exactly. A width of 100 gives 2 gaps of 50 and 3 springs. A width under 40 still
             // gets one gap, so its 2 springs sit at the two edges.
-            numberofsprings = Math.Max(1, (int)((Area.Width / TargetSpringSeperation)));
+            numberofsprings = Math.Max(1, (int)(Area.Width / TargetSpringSeperation));
             SpringSeperation = (float)Area.Width / numberofsprings;
             numberofsprings++;
 
