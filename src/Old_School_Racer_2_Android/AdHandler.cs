@@ -59,10 +59,10 @@ namespace Old_School_Racer_2_Android
         /// </summary>
         public static void CalculateScale(Activity1 activity,float currwidth,float currheight)
         {
-            DisplayMetrics a = activity.Resources.DisplayMetrics;
+            DisplayMetrics metrics = activity.Resources.DisplayMetrics;
 
-            int width =a.WidthPixels;
-            int height = a.HeightPixels;
+            int width =metrics.WidthPixels;
+            int height = metrics.HeightPixels;
             scaleX = (width / currwidth);
             scaleY = (height / currheight);
 

@@ -33,8 +33,8 @@ namespace The_Gravity_Effect_2_The_Rise_Of_The
                 if (!Gloable.parent.Player1.Stats.VehiclesOwned.Contains(current_Vehicle))
                 {
                     string price = "$ " + VehicleHandler.Vehicles[current_Vehicle].Cost.ToString();
-                    Vector2 drawPos = Gloable.parent.FontPack.GameFont.MeasureString(price) * 0.5f;
-                    sb.DrawString(Gloable.parent.FontPack.GameFont, price, new Vector2(640, 85), Color.Black, 0, drawPos, 0.7f, SpriteEffects.None, 0);
+                    Vector2 origin = Gloable.parent.FontPack.GameFont.MeasureString(price) * 0.5f;
+                    sb.DrawString(Gloable.parent.FontPack.GameFont, price, new Vector2(640, 85), Color.Black, 0, origin, 0.7f, SpriteEffects.None, 0);
                 }
                 for (int ib = 0; ib < (bikes.Count); ib++)
                 {
